@@ -55,20 +55,23 @@ namespace ExcelOPC64
                 exBook.Saved = true;
                 exBook.SaveAs(_path);
                 exBook.Close();
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exBook);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(exBook))
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exBook);
                 exBook = null;
             }
             // The sheet is released after its workbook has been closed, and the application is
             // quit last.
             if (exSheet != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exSheet);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(exSheet))
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exSheet);
                 exSheet = null;
             }
             if (exApp != null)
             {
                 exApp.Quit();
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exApp);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(exApp))
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exApp);
                 exApp = null;
             }
         }
