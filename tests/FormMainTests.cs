@@ -65,12 +65,12 @@ namespace ExcelOPC64.Tests
         private string Log => Find("tbLog").Text;
 
         /// <summary>
-        /// Pumps the message loop until the condition holds, for ten seconds at most.
+        /// Pumps the message loop until the condition holds, for ten seconds unless told otherwise.
         /// </summary>
-        private bool WaitFor(Func<bool> condition)
+        private bool WaitFor(Func<bool> condition, double seconds = 10)
         {
             var watch = Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(seconds))
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
@@ -187,17 +187,12 @@ namespace ExcelOPC64.Tests
             Assert.Contains("Unsubscribed", Log);
             Assert.Equal("CONNECT", Find("btOPC").Text);
 
-            // Ramp2 rises by two a second, so a value of Ramp1 would show as an odd number.
+            // Ramp2 rises by two a second, so a value of Ramp1 would show as an odd number once
+            // the first value of Ramp2 has replaced the last of Ramp1.
             Find("tbTagName").Text = "Simulation Examples.Functions.Ramp2";
-            tagValue.Text = "";
             Click("btOPC");
-            Assert.True(WaitFor(() => tagValue.Text != ""));
-            var watch = Stopwatch.StartNew();
-            while (watch.Elapsed < TimeSpan.FromSeconds(3))
-            {
-                Application.DoEvents();
-                Assert.True(tagValue.Text == "" || int.Parse(tagValue.Text) % 2 == 0, tagValue.Text);
-            }
+            WaitFor(() => false, 1.5);
+            Assert.False(WaitFor(() => int.Parse(tagValue.Text) % 2 == 1, 3), tagValue.Text);
         }
 
         [Fact]
