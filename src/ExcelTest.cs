@@ -19,13 +19,21 @@ namespace ExcelOPC64
         {
             _path = path;
             _random = new Random();
-            Launch();
+            try
+            {
+                Launch();
+            }
+            catch
+            {
+                // Quits the application that Launch may have started before it failed.
+                Close();
+                throw;
+            }
         }
 
         private void Launch()
         {
-            // If the file is missing nothing is launched and the fields stay null, so the test
-            // methods would fail on exSheet.
+            // If the file is missing nothing is launched and the constructor throws.
             if (System.IO.File.Exists(_path))
             {
                 exApp = new Excel.Application();
@@ -43,36 +51,54 @@ namespace ExcelOPC64
                     exApp.Calculation = Excel.XlCalculation.xlCalculationManual;
                 }
             }
+            else
+            {
+                throw new System.IO.FileNotFoundException("Excel file not found", _path);
+            }
         }
 
         private void Close()
         {
-            //Close
-            if (exBook != null)
+            // A failed save still closes the book, and the sheet and the application are released
+            // whatever the book does, before the error goes on.
+            try
             {
-                // Marks the book as saved before SaveAs; DisplayAlerts is off, so overwriting the
-                // existing file raises no prompt.
-                exBook.Saved = true;
-                exBook.SaveAs(_path);
-                exBook.Close();
-                if (System.Runtime.InteropServices.Marshal.IsComObject(exBook))
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exBook);
-                exBook = null;
+                //Close
+                if (exBook != null)
+                {
+                    // Marks the book as saved before SaveAs; DisplayAlerts is off, so overwriting the
+                    // existing file raises no prompt.
+                    exBook.Saved = true;
+                    try
+                    {
+                        exBook.SaveAs(_path);
+                    }
+                    finally
+                    {
+                        exBook.Close();
+                        if (System.Runtime.InteropServices.Marshal.IsComObject(exBook))
+                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exBook);
+                        exBook = null;
+                    }
+                }
             }
-            // The sheet is released after its workbook has been closed, and the application is
-            // quit last.
-            if (exSheet != null)
+            finally
             {
-                if (System.Runtime.InteropServices.Marshal.IsComObject(exSheet))
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exSheet);
-                exSheet = null;
-            }
-            if (exApp != null)
-            {
-                exApp.Quit();
-                if (System.Runtime.InteropServices.Marshal.IsComObject(exApp))
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exApp);
-                exApp = null;
+                // The sheet is released after its workbook has been closed, and the application is
+                // quit last.
+                if (exSheet != null)
+                {
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(exSheet))
+                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exSheet);
+                    exSheet = null;
+                }
+                if (exApp != null)
+                {
+                    exApp.Quit();
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(exApp))
+                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(exApp);
+                    exApp = null;
+                }
             }
         }
 
@@ -93,8 +119,8 @@ namespace ExcelOPC64
         }
         public (double, double) ReadTest()
         {
-            var value = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[10, "B"].Value.ToString()), -1);
-            var value2 = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[10, "C"].Value.ToString()), -1);
+            var value = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[10, "B"].Value?.ToString()), -1);
+            var value2 = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[10, "C"].Value?.ToString()), -1);
 
             return ((Convert.ToDouble(value)), (Convert.ToDouble(value2)));
         }

@@ -92,12 +92,13 @@ namespace ExcelOPC64
 
 		private void btOPC_Click(object sender, EventArgs e)
 		{
-			// SubscribeTag and UnsubscribeTag catch their own errors, so the state and button text
-			// flip even when the call fails.
+			// SubscribeTag and UnsubscribeTag catch their own errors; a failed subscribe leaves the
+			// state and button text as they are, a failed unsubscribe still flips them.
 			switch (conStatus)
 			{
 				case STATUS.OFF:
-					SubscribeTag();
+					if (!SubscribeTag())
+						break;
 					if (!timerGUI.Enabled)
 						timerGUI.Start();
 					btOPC.Text = "DISCONNECT";
@@ -132,7 +133,7 @@ namespace ExcelOPC64
 			tbLog.AppendText(Environment.NewLine + Environment.NewLine);
 		}
 
-		private void SubscribeTag()
+		private bool SubscribeTag()
 		{
 			try
 			{
@@ -146,10 +147,12 @@ namespace ExcelOPC64
 
 				tbLog.AppendText(String.Format("Subscribed: {0}", subscriptionHandles.Length));
 				tbLog.AppendText(Environment.NewLine);
+				return true;
 			}
 			catch (Exception e)
 			{
 				HandleException("SubscribeTag()", e);
+				return false;
 			}
 		}
 
