@@ -122,7 +122,7 @@ namespace ExcelOPC64
             var value = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[10, "B"].Value?.ToString()), -1);
             var value2 = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[10, "C"].Value?.ToString()), -1);
 
-            return ((Convert.ToDouble(value)), (Convert.ToDouble(value2)));
+            return (value, value2);
         }
         public (double, double) CalcaulationsTest()
         {
@@ -133,7 +133,7 @@ namespace ExcelOPC64
             exSheet.Calculate();
             var value = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[11, "B"].Value.ToString()), -1);
             var value2 = CheckDoubleValueFromExcel(Convert.ToDouble(exSheet.Cells[11, "C"].Value.ToString()), -1);
-            return ((Convert.ToDouble(value)), (Convert.ToDouble(value2)));
+            return (value, value2);
         }
 
         /// <summary>
